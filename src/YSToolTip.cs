@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Has empty lifecycle methods only.
+/// </summary>
+public class YSToolTip : MonoBehaviour
+{
+	
+	void Start ()
+	{
+	}
+	
+	
+	void Update ()
+	{
+	
+	}
+}
