@@ -12,6 +12,7 @@ public class YSCampaignStageDataManager
 	
 	public static void LoadData(LanguageTypes langType, string dataFilePath)
 	{
+		LoadData( langType, new TextAsset( System.IO.File.ReadAllText( dataFilePath ) ) );
 	}
 
 	/// <summary>

@@ -14,6 +14,7 @@ public class YSCharacterDataManager
 
 	public static void LoadData(string dataFilePath)
 	{
+		LoadData( new TextAsset( System.IO.File.ReadAllText( dataFilePath ) ) );
 	}
 
 	public static void LoadData(TextAsset allDataText)

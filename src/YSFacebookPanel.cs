@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Facebook test panel. Its login and friend handlers have empty bodies.
+/// Facebook test panel. Its login and friend handlers pass each press on to the Facebook manager.
 /// </summary>
 public class YSFacebookPanel : MonoBehaviour
 {
@@ -27,13 +27,16 @@ public class YSFacebookPanel : MonoBehaviour
 
 	public void OnFacebookLogInButtonClicked()
 	{
+		YSFacebookManager.Instance.DoLogIn();
 	}
 
 	public void OnFacebookLogInForPublishButtonClicked()
 	{
+		YSFacebookManager.Instance.DoLogInForPublish();
 	}
 
 	public void OnFacebookGetFriendButtonClicked()
 	{
+		YSFacebookManager.Instance.GetFriends();
 	}
 }

@@ -17,7 +17,7 @@ public class YSGameManager : MonoBehaviour
 	public string m_assetInfoFileUrl;
 
 	/// <summary>
-	/// The fade-in time is also used for scene fade outs in YSSceneManager.
+	/// Scenes fade in over m_sceneFadeInTime, and YSSceneManager fades them out over m_sceneFadeOutTime.
 	/// </summary>
 	public float m_sceneFadeInTime;
 	public float m_sceneFadeOutTime;

@@ -30,7 +30,7 @@ public class YSLife
 
     public void DecreaseLife()
     {
-        m_remainLife = Mathf.Clamp(m_remainLife - 1, 1, m_maxLife);
+        m_remainLife = Mathf.Clamp(m_remainLife - 1, 0, m_maxLife);
     }
 
     public bool IsDead()

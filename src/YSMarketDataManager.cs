@@ -12,6 +12,7 @@ public class YSMarketDataManager
 
 	public static void LoadData( string dataFilePath )
 	{
+		LoadData( new TextAsset( System.IO.File.ReadAllText( dataFilePath ) ) );
 	}
 
 	/// <summary>

@@ -116,9 +116,8 @@ public class YSPlayerData
     }
 
     /// <summary>
-    /// Walks down from the last chapter and returns the first chapter whose preceding chapter has a
-    /// result graded above zero at the looked-up stage. Chapter 0 is the fallback, and its own
-    /// check never runs.
+    /// Walks down from the last chapter and returns the first chapter whose preceding chapter has its
+    /// last stage graded above zero. Chapter 0 is the fallback, and its own check never runs.
     /// </summary>
     public int GetLastPlayableChapterIdx(LanguageTypes langType)
     {
@@ -126,7 +125,7 @@ public class YSPlayerData
         {
             var stageResult = 
                 GetStageResult(langType, chapterIdx - 1, 
-                    YSCampaignStageDataManager.GetChapterInfo(langType, chapterIdx).GetStageCount() - 1);
+                    YSCampaignStageDataManager.GetChapterInfo(langType, chapterIdx - 1).GetStageCount() - 1);
             if (stageResult != null)
             {
                 if(stageResult.BestGrade > 0)

@@ -94,8 +94,7 @@ public class YSSceneManager : MonoBehaviour
 
 	    	if (YSFadePanel.Instance != null)
 	    	{
-				// The fade out uses the fade-in time setting; m_sceneFadeOutTime is not read here.
-				yield return StartCoroutine(YSFadePanel.Instance.CoFadeOut(YSGameManager.Instance.m_sceneFadeInTime));
+				yield return StartCoroutine(YSFadePanel.Instance.CoFadeOut(YSGameManager.Instance.m_sceneFadeOutTime));
 	    	}
 			
 			SceneManager.LoadScene(sceneName);

@@ -30,7 +30,7 @@ public class YSSettingPanel : YSPopUpPanel {
 	// language change notice
 	LanguageTypes m_selectedLanguageType;
 	
-	protected override void Awake()
+	protected void Awake()
 	{
 		base.Awake();
 		

@@ -23,7 +23,7 @@ public class YSShopPanel : YSPopUpPanel
 	public Text m_shareText;
 	public Text m_watchAdsText;
 
-	protected override void Awake()
+	protected void Awake()
 	{
 		base.Awake();
 

@@ -506,6 +506,10 @@ public class YSStageManager : MonoBehaviour
                 YSCharacterManager.Instance.m_currentCharacter.PlayBodyAnimation(CharacterConditionTypes.Zombie.ToString().ToLower() + "_incorrect", false, CharacterCompleteDelegate);
                 m_life.DecreaseLife();
                 YSBattlePanel.Instance.RefreshLifeIcons(m_life.RemainLife);
+                if (m_life.IsDead())
+                {
+                    StartCoroutine(CoShowFailed());
+                }
                 Handheld.Vibrate();
                 m_currentWordBlockPack.ShakePressedButtons();
                 m_solvedAnswer = string.Empty;

@@ -10,7 +10,7 @@ public class YSStageStartPanel : YSPanel
 
 	public Text m_stageTitleText;
 	
-	protected override void Awake()
+	protected void Awake()
 	{
 		base.Awake();
 		

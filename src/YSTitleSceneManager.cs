@@ -236,6 +236,7 @@ public class YSTitleSceneManager : YSSceneManager
 
     public void OnLogInFacebookButtonClicked()
     {
+		YSFacebookManager.Instance.DoLogIn();
     }
 
     public void OnLogInGuestButtonClicked()

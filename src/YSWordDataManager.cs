@@ -15,6 +15,7 @@ public class YSWordDataManager
 
 	public static void LoadData(string dataFilePath)
 	{
+		LoadData( new TextAsset( File.ReadAllText( dataFilePath ) ) );
 	}
 
 	/// <summary>

@@ -13,7 +13,7 @@ public class YSWorldMapPanel : YSPanel
 	public Text m_hintCountText;
 	public YSNumberCounting m_hintCounting;
 
-	protected override void Awake()
+	protected void Awake()
 	{
 		base.Awake();
 		Instance = this;
