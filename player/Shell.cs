@@ -95,6 +95,7 @@ public class Shell
 		public string Name;
 		public string Shows;
 		public bool Clickable;
+		public bool Control;
 	}
 
 	GameObject FindListed(string name)
@@ -131,7 +132,8 @@ public class Shell
 		onCanvas = onCanvas || go.name == Scenes.CanvasName;
 		if (go.GetComponent<YSPanel>() != null && go.transform.localPosition != Vector3.zero) return;
 		Entry entry = new Entry { Object = go, Name = go.name, Shows = Shows(go), Clickable = Clickable(go) };
-		if ((entry.Shows != null || entry.Clickable) && (onCanvas || OnScreen(go))) entries.Add(entry);
+		entry.Control = go.GetComponent<Selectable>() != null || go.GetComponent<tk2dUIItem>() != null;
+		if ((entry.Shows != null || entry.Control) && (onCanvas || OnScreen(go))) entries.Add(entry);
 		foreach (Transform child in go.transform) Collect(child.gameObject, onCanvas, entries);
 	}
 

@@ -16,16 +16,23 @@ public sealed class Play : IDisposable
 	public const string Fast = "m_skipLogoSceneForTest=true";
 	public const string Local = "m_useLocalAssetForTest=true";
 
+	/// <summary>The system language (LANG) of the next run.</summary>
+	public static string Language = "en_US.UTF-8";
+
 	readonly StringWriter m_output = new StringWriter();
 	public readonly string DataPath;
 	public readonly Shell Shell;
 
-	public Play(params string[] settings) : this(null, settings) { }
+	public Play(params string[] settings) : this(Directory.CreateTempSubdirectory("game-test").FullName, settings) { }
 
-	public Play(string dataPath, params string[] settings)
+	/// <summary>Plays again on the save and PlayerPrefs of an earlier run.</summary>
+	public static Play Again(string dataPath, params string[] settings) { return new Play(dataPath, settings); }
+
+	Play(string dataPath, string[] settings)
 	{
-		DataPath = dataPath ?? Directory.CreateTempSubdirectory("game-test").FullName;
+		DataPath = dataPath;
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
+		Environment.SetEnvironmentVariable("LANG", Language);
 		for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
 		{
 			if (Directory.Exists(Path.Combine(dir.FullName, "Assets"))) { Directory.SetCurrentDirectory(dir.FullName); break; }
@@ -56,10 +63,15 @@ public sealed class Play : IDisposable
 
 	public bool InScene(SceneCodes scene) { return Engine.CurrentScene == scene.ToString() && YSSceneManager.m_isDuringSceneChange == false; }
 
+	public void UntilStart()
+	{
+		Until(() => YSTitleSceneManager.Instance != null && YSTitleSceneManager.Instance.m_startButton.gameObject.activeSelf && YSTitleSceneManager.Instance.m_startText.text != string.Empty);
+	}
+
 	/// <summary>From the start to the world map, the intro already played.</summary>
 	public void ToWorldMap()
 	{
-		Until(() => YSTitleSceneManager.Instance != null && YSTitleSceneManager.Instance.m_startButton.gameObject.activeSelf);
+		UntilStart();
 		PlayerPrefs.SetString("intro_aleady_played", "Y");
 		Run("click StartButton");
 		Until(() => InScene(SceneCodes.WorldMapScene) && YSFadePanel.Instance != null && !YSFadePanel.Instance.gameObject.activeSelf);
