@@ -103,12 +103,10 @@ public sealed class Play : IDisposable
 		}
 	}
 
-	/// <summary>A full spelling that is not the word: its first letter for every letter.</summary>
+	/// <summary>A full spelling that is not the word: its letters backwards.</summary>
 	public void SpellWrong()
 	{
-		string question = Question;
-		string wrong = string.Concat(YSStageManager.Instance.m_currentWordBlockPack.m_wordBlockList.Select(b => b.Letter.ToString()).Where(l => l != question.Substring(0, 1)).Take(1));
-		Spell(wrong + question.Substring(1, question.Length - 1));
+		Spell(new string(Question.Reverse().ToArray()));
 	}
 
 	public void Dispose()
