@@ -413,31 +413,28 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>OnDisable for all of the object first, then OnDestroy, as Unity does.</summary>
 		internal static void Destroy(Object obj)
 		{
 			if (obj == null) return;
-			if (obj is GameObject go)
+			GameObject go = obj as GameObject;
+			List<Component> components = go == null ? new List<Component> { (Component)obj } : Subtree(go).SelectMany(o => o.m_components).ToList();
+			foreach (Component c in components)
 			{
-				foreach (GameObject o in Subtree(go).Reverse().ToList())
-				{
-					foreach (Component c in o.m_components.ToList()) DestroyComponent(c);
-					o.m_destroyed = true;
-					s_objects.Remove(o);
-				}
-				if (go.transform.m_parent != null) go.transform.m_parent.m_children.Remove(go.transform);
+				if (c is MonoBehaviour mb && mb.m_awoken && mb.m_enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnDisable");
 			}
-			else DestroyComponent((Component)obj);
-		}
-
-		static void DestroyComponent(Component c)
-		{
-			if (c is MonoBehaviour mb && mb.m_awoken)
+			foreach (Component c in components)
 			{
-				if (mb.m_enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnDisable");
-				Call(mb, "OnDestroy");
-				StopCoroutines(mb);
+				if (c is MonoBehaviour mb && mb.m_awoken) { Call(mb, "OnDestroy"); StopCoroutines(mb); }
+				c.m_destroyed = true;
 			}
-			c.m_destroyed = true;
+			if (go == null) return;
+			foreach (GameObject o in Subtree(go).ToList())
+			{
+				o.m_destroyed = true;
+				s_objects.Remove(o);
+			}
+			if (go.transform.m_parent != null) go.transform.m_parent.m_children.Remove(go.transform);
 		}
 
 		internal static Object Find(Type type)
