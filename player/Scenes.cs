@@ -21,7 +21,7 @@ public static class Scenes
 		switch ((SceneCodes)Enum.Parse(typeof(SceneCodes), sceneName))
 		{
 			case SceneCodes.LogoScene: BuildLogo(settings); break;
-			case SceneCodes.InitializeScene: MainCamera(); New("InitializeSceneManager").AddComponent<YSInitializeSceneManager>(); break;
+			case SceneCodes.InitializeScene: Common(false); New("InitializeSceneManager").AddComponent<YSInitializeSceneManager>(); break;
 			case SceneCodes.TitleScene: BuildTitle(); break;
 			case SceneCodes.IntroScene: BuildIntro(); break;
 			case SceneCodes.WorldMapScene: BuildWorldMap(); break;

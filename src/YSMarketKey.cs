@@ -23,6 +23,6 @@ public class YSMarketKey
 
 	public override int GetHashCode()
 	{
-		return m_marketType.GetHashCode() ^ (m_salesCountryType.GetHashCode() << 8);
+		return m_marketType.GetHashCode() ^ m_salesCountryType.GetHashCode();
 	}
 }

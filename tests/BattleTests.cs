@@ -47,9 +47,9 @@ public class BattleTests
 		using (Play play = new Play(Play.Fast, Play.Local))
 		{
 			play.ToBattle();
-			string output = play.Run();
+			Assert.DoesNotContain("vibrate", play.Output);
 			play.SpellWrong();
-			Assert.Contains("vibrate", play.Output.Substring(output.Length));
+			Assert.Contains("vibrate", play.Output);
 			Assert.Equal(2, YSStageManager.Instance.Life.RemainLife);
 			Assert.Equal(2, play.Look().Split('\n').Count(l => l.StartsWith("LifeIcon")));
 			Assert.True(YSStageManager.Instance.m_currentWordBlockPack.m_wordBlockList.All(b => b.IsOn()));
