@@ -79,12 +79,12 @@ public class Shell
 	{
 		GameObject go = FindListed(name);
 		if (go == null) { Engine.Print("no " + name + " here"); return; }
+		if (!Clickable(go)) { Engine.Print(name + " takes no click now"); return; }
 		Button button = go.GetComponent<Button>();
 		Toggle toggle = go.GetComponent<Toggle>();
-		tk2dUIItem item = go.GetComponent<tk2dUIItem>();
-		if (button != null && button.interactable && button.enabled) button.onClick.Invoke();
-		else if (toggle != null && toggle.interactable) toggle.isOn = !toggle.isOn;
-		else if (item == null || !item.Click()) Engine.Print(name + " takes no click now");
+		if (button != null) button.onClick.Invoke();
+		else if (toggle != null) toggle.isOn = !toggle.isOn;
+		else go.GetComponent<tk2dUIItem>().Click();
 	}
 
 	#region Look

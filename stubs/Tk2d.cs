@@ -29,7 +29,6 @@ public class tk2dUIManager : MonoBehaviour { }
 
 public class tk2dUIItem : MonoBehaviour
 {
-	public event Action OnDown;
 	public event Action OnClick;
 	public event Action<tk2dUIItem> OnDownUIItem;
 	public event Action<tk2dUIItem> OnClickUIItem;
@@ -47,7 +46,6 @@ public class tk2dUIItem : MonoBehaviour
 	public bool Click()
 	{
 		if (!IsClickable) return false;
-		if (OnDown != null) OnDown();
 		if (OnDownUIItem != null) OnDownUIItem(this);
 		if (OnClick != null) OnClick();
 		if (OnClickUIItem != null) OnClickUIItem(this);

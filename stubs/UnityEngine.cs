@@ -135,7 +135,6 @@ namespace UnityEngine
 		internal bool m_started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -510,8 +509,7 @@ namespace UnityEngine
 				if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
 			}
 			if (position.HasValue) copy.transform.position = position.Value;
-			s_building--;
-			if (s_building == 0) AwakeAll(Subtree(copy).ToList());
+			EndBuild();
 			return map[original];
 		}
 

@@ -182,7 +182,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, string> s_values;
-		static string s_loadedFrom;
+		static string s_loadedFor;
 
 		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.txt"); } }
 
@@ -190,11 +190,12 @@ namespace UnityEngine
 		{
 			get
 			{
-				string path = FilePath;
-				if (s_values == null || s_loadedFrom != path)
+				string folder = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
+				if (s_values == null || s_loadedFor != folder)
 				{
-					s_loadedFrom = path;
+					s_loadedFor = folder;
 					s_values = new Dictionary<string, string>();
+					string path = FilePath;
 					if (File.Exists(path))
 					{
 						foreach (string line in File.ReadAllLines(path))

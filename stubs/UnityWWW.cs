@@ -25,11 +25,9 @@ namespace UnityEngine
 
 		public bool isDone { get; private set; }
 		public string error { get; private set; }
-		public string url { get; }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			try
 			{
 				if (url.StartsWith("file://"))
