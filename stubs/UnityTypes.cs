@@ -260,18 +260,30 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
+		float m_volume = 1f;
 		public bool isPlaying;
+
+		public float volume
+		{
+			get { return m_volume; }
+			set
+			{
+				if (isPlaying && (m_volume > 0f) != (value > 0f)) Engine.Print(value > 0f ? BgmLine : "bgm muted");
+				m_volume = value;
+			}
+		}
+
+		string BgmLine { get { return "bgm: " + (clip == null ? "none" : clip.name); } }
 
 		public void Play()
 		{
 			isPlaying = true;
-			Engine.Print("bgm: " + (clip == null ? "none" : clip.name));
+			if (m_volume > 0f) Engine.Print(BgmLine);
 		}
 
 		public void Pause() { if (isPlaying) Engine.Print("bgm paused"); isPlaying = false; }
 		public void UnPause() { if (!isPlaying && clip != null) Engine.Print("bgm resumed"); isPlaying = clip != null; }
-		public void PlayOneShot(AudioClip audioClip, float volumeScale) { Engine.Print("sound: " + audioClip.name); }
+		public void PlayOneShot(AudioClip audioClip, float volumeScale) { if (m_volume * volumeScale > 0f) Engine.Print("sound: " + audioClip.name); }
 	}
 
 	public class Camera : Behaviour

@@ -146,7 +146,7 @@ public class WorldMapTests
 	}
 
 	[Fact]
-	public void BgmToggleIsKeptBetweenRuns()
+	public void SoundTogglesMuteAtOnceAndAreKeptBetweenRuns()
 	{
 		string dataPath;
 		using (Play play = new Play(Play.Fast, Play.Local))
@@ -154,15 +154,18 @@ public class WorldMapTests
 			dataPath = play.DataPath;
 			play.ToWorldMap();
 			Assert.Contains("BgmToggleButton \"on\" [click]", play.Run("click SettingButton", "look"));
-			play.Run("click BgmToggleButton");
+			Assert.Contains("bgm muted", play.Run("click BgmToggleButton"));
 			Assert.Equal(0, YSSoundManager.Instance.BGMVolumeLevel);
+			play.Run("click FxToggleButton", "key Escape");
+			Assert.DoesNotContain("sound:", play.Run("click StageButton"));
 		}
 		using (Play play = Play.Again(dataPath, Play.Fast, Play.Local))
 		{
 			play.ToWorldMap();
+			Assert.DoesNotContain("bgm:", play.Output);
 			Assert.Equal(0, YSSoundManager.Instance.BGMVolumeLevel);
 			Assert.Contains("BgmToggleButton \"off\" [click]", play.Run("click SettingButton", "look"));
-			Assert.Equal(5, YSSoundManager.Instance.FXVolumeLevel);
+			Assert.Equal(0, YSSoundManager.Instance.FXVolumeLevel);
 		}
 	}
 
