@@ -60,6 +60,7 @@ public class YSAssetBundleManager
 
 		if (assetWWW.error != null)
         {
+            assetWWW.Dispose();
         }
         else
         {

@@ -40,8 +40,7 @@ public class YSCharacterTab : YSCollectionTab
                 scrollItem.m_leftItem.m_characterCode = characterCodeList[idx];
                 scrollItem.m_leftItem.Refresh();
 
-                // An odd count leaves the right slot as None, which Refresh skips, so that slot
-                // keeps its previous contents.
+                // An odd count leaves the right slot as None, which Refresh shows as locked.
                 scrollItem.m_rightItem.m_characterCode = idx < characterCodeList.Count - 1 ? characterCodeList[idx + 1] : CharacterCodes.None;
                 scrollItem.m_rightItem.Refresh();
             }

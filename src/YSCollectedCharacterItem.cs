@@ -11,14 +11,10 @@ public class YSCollectedCharacterItem : MonoBehaviour {
 
     public void Refresh()
     {
-        // None returns without changing any visuals, so a reused item keeps whatever it showed
-        // last.
-        if (m_characterCode == CharacterCodes.None)
-            return;
-
-        // Unlock state is checked per language, so the same character can be locked in one
-        // language and unlocked in another.
-        if (YSPlayerManager.Instance.HasCharacter(YSPlayerManager.Instance.CurrentLanguageType, m_characterCode)) // UnLock Character
+        // None is shown as locked, so a reused item keeps nothing of what it showed last. Unlock
+        // state is checked per language, so the same character can be locked in one language and
+        // unlocked in another.
+        if (m_characterCode != CharacterCodes.None && YSPlayerManager.Instance.HasCharacter(YSPlayerManager.Instance.CurrentLanguageType, m_characterCode)) // UnLock Character
         {
             m_text.text = YSCharacterDataManager.GetCharacterName(m_characterCode);
             m_characterSkeleton.gameObject.SetActive(true);

@@ -55,17 +55,16 @@ public class YSElasticScroller : MonoBehaviour
                     prevMousePosition = (Vector2)Input.mousePosition;
                     if (moveVector.magnitude > 0)
                     {
-                        if (m_enableHorizontallScroll)
-                        {
-                            if (moveVector.x > 0) m_horizontalScrollDirection = HorizontalDirections.Right;
-                            else if (moveVector.x < 0) m_horizontalScrollDirection = HorizontalDirections.Left;
-                        }
-
                         // orthographicSize is half the view height in world units, so this turns
                         // pixels into world units. Example: size 5, half-height 540, 108-pixel
                         // drag, rate 2 gives 2 units. Only the magnitude is kept; direction is
                         // held separately.
-                        m_currentScrollSpeed.x = Mathf.Abs(moveVector.x * m_targetCamera.orthographicSize / m_screenHalfHeight * m_touchScrollSpeedRate);
+                        if (m_enableHorizontallScroll)
+                        {
+                            if (moveVector.x > 0) m_horizontalScrollDirection = HorizontalDirections.Right;
+                            else if (moveVector.x < 0) m_horizontalScrollDirection = HorizontalDirections.Left;
+                            m_currentScrollSpeed.x = Mathf.Abs(moveVector.x * m_targetCamera.orthographicSize / m_screenHalfHeight * m_touchScrollSpeedRate);
+                        }
 
                         if (m_enableVerticalScroll)
                         {

@@ -79,15 +79,14 @@ public class YSFacebookManager : MonoBehaviour
 
     public void DoFeedShare(string toId, string link, string linkName, string linkCaption, string linkDescription, string pictureUrl = "", string mediaSource = "")
     {
-        // new Uri throws for the default empty pictureUrl, so callers must always pass a valid
-        // absolute URL.
+        // The default empty pictureUrl shares no picture.
         FB.FeedShare(
     		toId: toId,
 	        link: new System.Uri(link),
 	        linkName: linkName,
 	        linkCaption: linkCaption,
 	        linkDescription: linkDescription,
-	        picture: new System.Uri(pictureUrl),
+	        picture: string.IsNullOrEmpty(pictureUrl) ? null : new System.Uri(pictureUrl),
 	        mediaSource: mediaSource,
     		callback: HandleResult);
     }

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 [Serializable]
 public class YSPlayerData
@@ -54,7 +55,7 @@ public class YSPlayerData
 
     public int GetStageResultCount(LanguageTypes langType)
     {
-        return m_campaignStageResultDict.Count;
+        return m_campaignStageResultDict.Keys.Count(key => key.m_languageType == langType);
     }
 
     /// <summary>

@@ -62,6 +62,7 @@ public class YSPlayerManager : MonoBehaviour {
 		if (YSGameManager.Instance.m_deletePreviousPlayerDataForTest)
         {
 			PlayerPrefs.DeleteAll();
+			File.Delete(Application.persistentDataPath + "/" + m_saveDataFileName);
         }
 
 		LoadData();
@@ -238,9 +239,11 @@ public class YSPlayerManager : MonoBehaviour {
 		if (File.Exists(Application.persistentDataPath + "/" + m_saveDataFileName))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream dataFile = File.Open(Application.persistentDataPath + "/" + m_saveDataFileName, FileMode.Open);
-			m_playerData = (YSPlayerData)bf.Deserialize(dataFile);
-			dataFile.Close();
+			using (FileStream dataFile = File.Open(Application.persistentDataPath + "/" + m_saveDataFileName, FileMode.Open))
+			{
+				try { m_playerData = (YSPlayerData)bf.Deserialize(dataFile); }
+				catch (System.Exception) { m_playerData = null; }
+			}
 		}
 	}
 

@@ -60,7 +60,7 @@ public class YSSoundManager : MonoBehaviour {
 		ApplyFXVolume();
 		if (audioClip != null)
 		{
-			m_fxAudioSource.PlayOneShot (audioClip, m_fxVolumeLevel * 0.2f);
+			m_fxAudioSource.PlayOneShot (audioClip);
 		}
 		else
 		{

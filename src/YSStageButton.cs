@@ -85,6 +85,7 @@ public class YSStageButton : MonoBehaviour
 	{
 		if( IsClearedStage() ) {
 			m_toggleButton.Index = (int)States.Cleared;
+			m_uiItem.enabled = true;
 			m_gradeSprite.gameObject.SetActive(true);
 			m_gradeSprite.Stop();
 			// The animation name is the best grade, e.g. grade 2 plays "grade_2".
@@ -95,6 +96,7 @@ public class YSStageButton : MonoBehaviour
 		}
 		else if( IsPlayableStage() ) {
 			m_toggleButton.Index = (int)States.Playable;
+			m_uiItem.enabled = true;
 			m_gradeSprite.gameObject.SetActive(false);
 			m_stageNumberText.text = ( m_stageIdx + 1 ).ToString();
 		}

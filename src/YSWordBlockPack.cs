@@ -24,8 +24,7 @@ public class YSWordBlockPack : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Handlers are added each time the object is enabled. OnDisable removes only the click
-	/// handler, so the down handler piles up across repeated enable and disable.
+	/// Handlers are added each time the object is enabled and removed again by OnDisable.
 	/// </summary>
 	void OnEnable()
 	{
@@ -48,6 +47,7 @@ public class YSWordBlockPack : MonoBehaviour
 
 		for(int i = 0 ; i < m_wordBlockList.Length ; i++)
 		{
+			m_wordBlockList[i].GetComponent<tk2dUIItem>().OnDownUIItem -= OnWordBlockButtonPressed;
 			m_wordBlockList[i].GetComponent<tk2dUIItem>().OnClickUIItem -= OnWordBlockButtonClicked;
 		}
 	}

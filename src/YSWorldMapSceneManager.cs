@@ -23,10 +23,13 @@ public class YSWorldMapSceneManager : YSSceneManager
     	base.Awake();
     	Instance = this;
 
-		// Test shortcut: loads battle directly without a fade, but Start still runs on this
-		// object.
+		// Test shortcut: loads the battle of the stage the map would show (the last playable one
+		// when none is selected) directly without a fade; disabled, this object runs no Start.
 		if (YSGameManager.Instance.m_skipWorldMapSceneForTest)
     	{
+			enabled = false;
+			YSPlayerManager.Instance.CurrentChapterIdx = (YSPlayerManager.Instance.CurrentChapterIdx == -1) ? YSPlayerManager.Instance.GetLastPlayableChapterIdx() : YSPlayerManager.Instance.CurrentChapterIdx;
+			YSPlayerManager.Instance.CurrentStageIdx = (YSPlayerManager.Instance.CurrentStageIdx == -1) ? YSPlayerManager.Instance.LastPlayableStageIdx(YSPlayerManager.Instance.CurrentChapterIdx) : YSPlayerManager.Instance.CurrentStageIdx;
 			SceneManager.LoadScene(SceneCodes.BattleScene.ToString());
 			return;
     	}

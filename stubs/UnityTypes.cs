@@ -283,7 +283,7 @@ namespace UnityEngine
 
 		public void Pause() { if (isPlaying) Engine.Print("bgm paused"); isPlaying = false; }
 		public void UnPause() { if (!isPlaying && clip != null) Engine.Print("bgm resumed"); isPlaying = clip != null; }
-		public void PlayOneShot(AudioClip audioClip, float volumeScale) { if (m_volume * volumeScale > 0f) Engine.Print("sound: " + audioClip.name); }
+		public void PlayOneShot(AudioClip audioClip, float volumeScale = 1f) { if (m_volume * volumeScale > 0f) Engine.Print("sound: " + audioClip.name); }
 	}
 
 	public class Camera : Behaviour

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		const int ChunkSize = 4096;
@@ -58,6 +58,14 @@ namespace UnityEngine
 				if (m_assetBundle == null && isDone && error == null) m_assetBundle = new AssetBundle(bytes);
 				return m_assetBundle;
 			}
+		}
+
+		/// <summary>Stops the download and releases what it holds.</summary>
+		public void Dispose()
+		{
+			Engine.s_downloads.Remove(this);
+			m_stream?.Dispose();
+			m_received.Dispose();
 		}
 
 		void Fail(string message)

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -116,6 +117,8 @@ public class RuleTests
 			data.SetCampaignStageResult(LanguageTypes.EN, 0, 2, new YSCampaignStageResult(2));
 			Assert.Equal(1, data.GetLastPlayableChapterIdx(LanguageTypes.EN));
 			Assert.Equal(0, data.GetLastPlayableChapterIdx(LanguageTypes.KO));
+			data.SetCampaignStageResult(LanguageTypes.KO, 0, 0, new YSCampaignStageResult(1));
+			Assert.Equal(new[] { 2, 1 }, new[] { data.GetStageResultCount(LanguageTypes.EN), data.GetStageResultCount(LanguageTypes.KO) });
 		}
 	}
 
@@ -179,6 +182,12 @@ public class RuleTests
 			Assert.True(YSPlayerManager.Instance.HasWord(LanguageTypes.DE, "egg"));
 			Assert.True(YSPlayerManager.Instance.HasCharacter(LanguageTypes.DE, CharacterCodes.Chef));
 			Assert.False(YSPlayerManager.Instance.HasWord(LanguageTypes.EN, "egg"));
+			File.WriteAllText(Path.Combine(dataPath, YSPlayerManager.Instance.m_saveDataFileName), "not a save");
+		}
+		using (Play play = Play.Again(dataPath, Play.Fast, Play.Local))
+		{
+			play.Run("wait 0.1");
+			Assert.Equal(YSGameManager.Instance.m_baseHintCount, YSPlayerManager.Instance.RemainHintCount);
 		}
 	}
 

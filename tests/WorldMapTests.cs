@@ -50,6 +50,9 @@ public class WorldMapTests
 		{
 			play.ToWorldMap();
 			Assert.Contains("StageButton#2 takes no click now", play.Run("click StageButton#2"));
+			YSPlayerManager.Instance.SetCampaignStageResult(LanguageTypes.EN, 0, 0, new YSCampaignStageResult(1));
+			Engine.Objects.Where(o => o.name == "StageButton").Select(o => o.GetComponent<YSStageButton>()).First(b => b.ChapterIdx == 0 && b.StageIdx == 1).OnStateToggle();
+			Assert.Contains("StageButton#2 \"state 1\" [click]", play.Look());
 			play.Run("click StageButton");
 			Assert.Equal(0, YSPlayerManager.Instance.CurrentStageIdx);
 			play.Until(() => play.InScene(SceneCodes.BattleScene));
@@ -66,6 +69,8 @@ public class WorldMapTests
 			play.Run("click StartButton");
 			play.Until(() => play.InScene(SceneCodes.BattleScene), 0.5f);
 			Assert.Contains("scene: WorldMapScene", play.Output);
+			play.UntilQuestion();
+			Assert.Contains("StageTitleText \"Stage 1 - 1\"", play.Look());
 		}
 	}
 
@@ -77,6 +82,7 @@ public class WorldMapTests
 			play.Run("wait 0.1");
 			YSPlayerManager.Instance.AddWordKey(LanguageTypes.EN, "cat");
 			YSPlayerManager.Instance.AddCharacter(LanguageTypes.EN, CharacterCodes.Boy);
+			YSPlayerManager.Instance.AddCharacter(LanguageTypes.EN, CharacterCodes.Grandma);
 			play.ToWorldMap();
 			string words = play.Run("click MyCollectionButton", "look").Replace("\r", "");
 			Assert.Contains("ChapterTitleText \"Chapter 1\"", words);
@@ -117,7 +123,7 @@ public class WorldMapTests
 	[Fact]
 	public void AnAdGivesItsHintsCountedUpAndTheShareGivesItsHintsOnce()
 	{
-		using (Play play = new Play(Play.Fast, Play.Local))
+		using (Play play = new Play(Play.Fast, Play.Local, "m_facebookShareImageUrl="))
 		{
 			play.ToWorldMap();
 			Assert.Contains("ads: rewardedVideo shown", play.Run("click HintButton", "click AdButton"));
@@ -191,10 +197,10 @@ public class WorldMapTests
 	[Fact]
 	public void ContactUsOpensAMailAndIntroReplaysTheIntro()
 	{
-		using (Play play = new Play(Play.Fast, Play.Local))
+		using (Play play = new Play(Play.Fast, Play.Local, "m_contactEmailTitle=Q & A?"))
 		{
 			play.ToWorldMap();
-			Assert.Contains("url: mailto:support@example.com?subject=Question&body=", play.Run("click SettingButton", "click ContactUsButton"));
+			Assert.Contains("url: mailto:support@example.com?subject=Q%20%26%20A%3F&body=", play.Run("click SettingButton", "click ContactUsButton"));
 			play.Run("click IntroButton");
 			play.Until(() => play.InScene(SceneCodes.IntroScene));
 		}
