@@ -242,7 +242,7 @@ public class YSPlayerManager : MonoBehaviour {
 			using (FileStream dataFile = File.Open(Application.persistentDataPath + "/" + m_saveDataFileName, FileMode.Open))
 			{
 				try { m_playerData = (YSPlayerData)bf.Deserialize(dataFile); }
-				catch (System.Exception) { m_playerData = null; }
+				catch (System.Exception) { } // an unreadable save loads nothing
 			}
 		}
 	}
