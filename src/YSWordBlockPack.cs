@@ -145,12 +145,11 @@ public class YSWordBlockPack : MonoBehaviour
 
 	public void ShakePressedButtons()
 	{
-		// Used as the shake duration in seconds, not as a delay.
-		float delayTime = 1.0f;
+		float shakeTime = 1.0f;
 
 		for(int i = 0 ; i < m_pressedButtonList.Count ; i++)
 		{
-			iTween.ShakeRotation(m_pressedButtonList[i].gameObject, new Vector3(0, 0, 30.0f), delayTime);
+			iTween.ShakeRotation(m_pressedButtonList[i].gameObject, new Vector3(0, 0, 30.0f), shakeTime);
 		}
 	}
 
