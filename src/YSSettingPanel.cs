@@ -84,7 +84,7 @@ public class YSSettingPanel : YSPopUpPanel {
 		if(m_bgmToggleButton.isOn)
 		{
 			// Turning on always restores level 5, not the level it had before it was turned off.
-			YSSoundManager.Instance.BGMVolumeLevel = 5;
+			YSSoundManager.Instance.BGMVolumeLevel = YSSoundManager.MaxVolumeLevel;
 		}
 		else
 		{
@@ -99,7 +99,7 @@ public class YSSettingPanel : YSPopUpPanel {
 	{
 		if(m_fxToggleButton.isOn)
 		{
-			YSSoundManager.Instance.FXVolumeLevel = 5;
+			YSSoundManager.Instance.FXVolumeLevel = YSSoundManager.MaxVolumeLevel;
 		}
 		else
 		{
