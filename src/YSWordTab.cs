@@ -22,7 +22,7 @@ public class YSWordTab : YSCollectionTab {
 				GameObject scrollItemObj = YSMyCollectionPanel.Instance.PopScrollItemFromPool(m_scrollItemPrefab.tag);
 				
 				if(scrollItemObj == null) {
-					scrollItemObj = (GameObject) Instantiate(m_scrollItemPrefab);
+					scrollItemObj = Instantiate(m_scrollItemPrefab);
 				}
 				scrollItemObj.SetActive(true);
 				
