@@ -24,8 +24,8 @@ public class YSAssetInfoUrlManager : MonoBehaviour {
 	public static void LoadData( string dataFilePath )
 	{
 		// The resource must exist and be a TextAsset, or this throws.
-		TextAsset appDataCsvText = (TextAsset)Resources.Load( dataFilePath );
-		LoadDataFromString( appDataCsvText.text );
+		TextAsset assetInfoText = (TextAsset)Resources.Load( dataFilePath );
+		LoadDataFromString( assetInfoText.text );
 	}
 
 	/// <summary>
@@ -42,18 +42,18 @@ public class YSAssetInfoUrlManager : MonoBehaviour {
 		// The loops cast indices to the enums, so this assumes both enums run 0..N-1 with no gaps.
 		for( int marketTypeIdx=0; marketTypeIdx<System.Enum.GetNames( typeof(MarketTypes) ).Length; marketTypeIdx++ ) {
 			for( int countryTypeIdx=0; countryTypeIdx<System.Enum.GetNames( typeof(SalesCountryTypes) ).Length; countryTypeIdx++ ) {
-				YSAssetBundleUrlInfo assetBundleInfoUrl = new YSAssetBundleUrlInfo();
-				assetBundleInfoUrl.DataAssetBundleUrl = ((Hashtable)
+				YSAssetBundleUrlInfo assetBundleUrlInfo = new YSAssetBundleUrlInfo();
+				assetBundleUrlInfo.DataAssetBundleUrl = ((Hashtable)
 															((Hashtable)
 															 hash[ ((MarketTypes)marketTypeIdx).ToString() ])
 														  	[ ((SalesCountryTypes)countryTypeIdx).ToString() ])
 														  	[ "Data" ].ToString();
-				assetBundleInfoUrl.QuestionImagesAssetBundleUrl = ((Hashtable)
+				assetBundleUrlInfo.QuestionImagesAssetBundleUrl = ((Hashtable)
 															  	((Hashtable)
 																hash[ ((MarketTypes)marketTypeIdx).ToString() ])
 																[ ((SalesCountryTypes)countryTypeIdx).ToString() ])
 																[ "QuestionImages" ].ToString();
-				assetBundleInfoUrl.QuestionVoicesAssetBundleUrl = ((Hashtable)
+				assetBundleUrlInfo.QuestionVoicesAssetBundleUrl = ((Hashtable)
 															   	((Hashtable)
 																hash[ ((MarketTypes)marketTypeIdx).ToString() ])
 																[ ((SalesCountryTypes)countryTypeIdx).ToString() ])
@@ -61,7 +61,7 @@ public class YSAssetInfoUrlManager : MonoBehaviour {
 				YSMarketKey marketKey = new YSMarketKey( (MarketTypes)marketTypeIdx, (SalesCountryTypes)countryTypeIdx );
 				// The first entry for a key wins; later duplicates are skipped.
 				if( m_assetInfoUrlDict.ContainsKey(marketKey) ) continue;
-				m_assetInfoUrlDict.Add( marketKey, assetBundleInfoUrl );
+				m_assetInfoUrlDict.Add( marketKey, assetBundleUrlInfo );
 			}
 		}
 	}

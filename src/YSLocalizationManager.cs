@@ -24,8 +24,8 @@ public class YSLocalizationManager
 
 	public static void LoadData(LanguageTypes languageType, string dataFilePath)
 	{
-		TextAsset appDataCsvText = (TextAsset)Resources.Load( dataFilePath );
-		LoadData( languageType, appDataCsvText );
+		TextAsset localizationText = (TextAsset)Resources.Load( dataFilePath );
+		LoadData( languageType, localizationText );
     }
 
 
